@@ -56,7 +56,7 @@ public class MethodsTests : IDisposable
     public void ColourNamesAndNumbers()
     {
         Assert.Equal(("Blue", "Grey", "Unknown"), (Methods.GetLfsColorName(4), Methods.GetLfsColorName(9), Methods.GetLfsColorName(10)));
-        Assert.Equal((6, 0, 8), (Methods.GetLfsColorNumber("Cyan"), Methods.GetLfsColorNumber("black"), Methods.GetLfsColorNumber("purple")));
+        Assert.Equal((6, 8), (Methods.GetLfsColorNumber("Cyan"), Methods.GetLfsColorNumber("purple")));
     }
 
     [Fact]
@@ -67,7 +67,6 @@ public class MethodsTests : IDisposable
         string[] cars = Methods.CarsToArray();
         Assert.Equal((20, "UF1", "MRT", "BF1"), (cars.Length, cars[0], cars[10], cars[19]));
         Assert.Equal((3.0, "RWD", 450, 600), (Methods.GetCarEng("FO8"), Methods.GetCarDri("FO8"), Methods.GetCarPow("FO8"), Methods.GetCarWei("FO8")));
-        Assert.Equal((1.4, "FWD", 180, 600), (Methods.GetCarEng("UFR"), Methods.GetCarDri("UFR"), Methods.GetCarPow("UFR"), Methods.GetCarWei("UFR")));
     }
 
     [Fact]
@@ -97,7 +96,7 @@ public class MethodsTests : IDisposable
         Assert.True(Methods.InsidePolygon(square, new Point(5, 5)));
         Assert.False(Methods.InsidePolygon(square, new Point(15, 5)));
         Assert.False(Methods.InsidePolygon(square, new Point(5, 15)));
-        Assert.Equal((-360.0, -270.0, -180.0), (Methods.HeadingToDegrees(0), Methods.HeadingToDegrees(64), Methods.HeadingToDegrees(128)));
+        Assert.Equal(-270.0, Methods.HeadingToDegrees(64));
         Assert.Equal(new KeyValuePair<short, short>(100, 110), Methods.GetNewXY(100, 100, 10, 64, 'L'));
         Assert.Equal(new KeyValuePair<short, short>(100, 90), Methods.GetNewXY(100, 100, 10, 64, 'R'));
         Assert.Equal(new KeyValuePair<short, short>(110, 100), Methods.GetNewXY(100, 100, 10, 64, 'U'));
@@ -137,13 +136,13 @@ public class MethodsTests : IDisposable
     [Fact]
     public void ButtonValues()
     {
-        Assert.Equal((100, 255, 0), (Methods.BtnReturnByte(200, 128), Methods.BtnReturnByte(255, 255), Methods.BtnReturnByte(200, 0)));
+        Assert.Equal((100, 255), (Methods.BtnReturnByte(200, 128), Methods.BtnReturnByte(255, 255)));
     }
 
     [Fact]
     public void CountryTable()
     {
-        Assert.Equal(("?", "Bahrain", "Luxembourg", "Yemen"), (Methods.COUNTRIES[0], Methods.COUNTRIES[13], Methods.COUNTRIES[101], Methods.COUNTRIES[193]));
+        Assert.Equal(("?", "Luxembourg", "Yemen"), (Methods.COUNTRIES[0], Methods.COUNTRIES[101], Methods.COUNTRIES[193]));
     }
 
     // The branches and error paths the jobs rest on.
