@@ -11,13 +11,6 @@ public class MethodsTests : IDisposable
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    private string FileWith(string text)
-    {
-        string path = Path.Combine(dir, "file.txt");
-        File.WriteAllText(path, text);
-        return path;
-    }
-
     // One test a job.
 
     [Fact]
@@ -164,7 +157,8 @@ public class MethodsTests : IDisposable
     [Fact]
     public void FilesOutOfRangeStayWhole()
     {
-        string path = FileWith("a\nb\nc\n");
+        string path = Path.Combine(dir, "file.txt");
+        File.WriteAllText(path, "a\nb\nc\n");
         Methods.DeleteLineAt(path, 3);
         Assert.Equal("a\nb\nc\n", File.ReadAllText(path));
         Assert.Equal(new[] { "a", "b", "c", "" }, Methods.GetLastLines(path, 10));
