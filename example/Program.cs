@@ -14,8 +14,8 @@ Console.WriteLine($"{track}: {Methods.GetTrackNameFull(track)} {Methods.GetTrack
 
 Point[] pitLane = { new Point(0, 0), new Point(100, 0), new Point(100, 50), new Point(0, 50) };
 Point car1 = new Point(40, 20);
-Console.WriteLine($"({car1.X}, {car1.Y}) in the pit lane: {Methods.InsidePolygon(pitLane, car1)}, "
-    + $"label {Methods.TrimColors(Methods.YesNo(Methods.InsidePolygon(pitLane, car1)))}");
+bool inPits = Methods.InsidePolygon(pitLane, car1);
+Console.WriteLine($"({car1.X}, {car1.Y}) in the pit lane: {inPits}, label {Methods.TrimColors(Methods.YesNo(inPits))}");
 
 string log = Path.Combine(Path.GetTempPath(), "evlavex-example.log");
 File.Delete(log);
