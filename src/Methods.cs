@@ -209,7 +209,6 @@ namespace InSimDotNet.EvlaVex
                 float Ax; // smaller X of the edge
                 float Bx; // larger X of the edge
                 float largest_int = float.PositiveInfinity;
-                float smallest_int = float.NegativeInfinity;
 
                 int i;                                  // used to loop
                 int crossings = 0;                       // stores number of crossings
@@ -232,31 +231,25 @@ namespace InSimDotNet.EvlaVex
                     if (P.X > Ax && P.X <= Bx && (P.Y < POLY[i].Y || P.Y <= POLY[(i + 1) % POLY.Length].Y))
                     {
                         float vx; // horizontal difference
-                        float Ey; // vertical difference
-                        float velocityY; // inclination
+                        float vy; // vertical difference
+                        float inclination; // inclination
 
                         vx = POLY[(i + 1) % POLY.Length].X - POLY[i].X;
-                        Ey = POLY[(i + 1) % POLY.Length].Y - POLY[i].Y;
-                        float a = 0;
+                        vy = POLY[(i + 1) % POLY.Length].Y - POLY[i].Y;
 
                         // Avoid dividing by 0
                         if (Math.Abs(vx) < 0.000001)
                         {
-                            if (a >= 0)
-                                a = largest_int;
-                            else if (a < 0)
-                                a = smallest_int;
-
-                            velocityY = a;
+                            inclination = largest_int;
                         }
                         else
-                            velocityY = Ey / vx;
+                            inclination = vy / vx;
 
                         // Offset of the edge line
-                        float b = POLY[i].Y - velocityY * POLY[i].X;
+                        float b = POLY[i].Y - inclination * POLY[i].X;
 
                         // Y of the edge line at P.X
-                        float A = velocityY * P.X + b;
+                        float A = inclination * P.X + b;
 
                         if (P.Y <= A)
                         {
