@@ -719,11 +719,10 @@ namespace InSimDotNet.EvlaVex
         /// </summary>
         public static byte BtnReturnByte(byte idx1, byte idx2)
         {
-            double one = (1d * idx1);
-            double two = (1d * idx2);
-            double tt = 0;
-            
-            tt = (two / 255) * 100;
+            double one = idx1;
+            double two = idx2;
+
+            double tt = (two / 255) * 100;
             tt = (one * tt) / 100;
 
             return (byte)tt;
