@@ -332,8 +332,7 @@ namespace InSimDotNet.EvlaVex
 
         public static string[] CarsToArray()
         {
-            string[] carss = Enum.GetNames(typeof(CARS));
-            return carss;
+            return Enum.GetNames(typeof(CARS));
         }
 
         /// <summary>
