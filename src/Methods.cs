@@ -398,7 +398,7 @@ namespace InSimDotNet.EvlaVex
                 if (file.BaseStream.Position > 0)
                     file.BaseStream.Position -= 1;
 
-                if (c == Convert.ToInt32('\n'))
+                if (c == '\n')
                 {
                     ++count;
                 }
