@@ -1909,10 +1909,9 @@ namespace InSimDotNet.EvlaVex
             short newX = 0;
             short newY = 0;
 
-            // The constant converts degrees to radians. one and mone are still 1 here, so these
-            // products leave the components unchanged, and the per-case signs are applied below.
-            short aX = (short)Math.Round(idx * Math.Cos(0.01745329251994329576923690768489 * HeadingToDegrees(h))*(one));
-            short aY = (short)Math.Round(idx * Math.Sin(0.01745329251994329576923690768489 * HeadingToDegrees(h))*(mone));
+            // The constant converts degrees to radians. The per-case signs are applied below.
+            short aX = (short)Math.Round(idx * Math.Cos(0.01745329251994329576923690768489 * HeadingToDegrees(h)));
+            short aY = (short)Math.Round(idx * Math.Sin(0.01745329251994329576923690768489 * HeadingToDegrees(h)));
             switch (action)
             {
                 case 'R':
