@@ -1903,8 +1903,8 @@ namespace InSimDotNet.EvlaVex
         /// </summary>
         public static KeyValuePair<short, short> GetNewXY(short X, short Y, int idx, byte h, char action)
         {
-            sbyte one = 1;
-            sbyte mone = 1;
+            sbyte signX = 1;
+            sbyte signY = 1;
 
             short newX = 0;
             short newY = 0;
@@ -1915,35 +1915,35 @@ namespace InSimDotNet.EvlaVex
             switch (action)
             {
                 case 'R':
-                    one = -1;
-                    mone = -1;
+                    signX = -1;
+                    signY = -1;
 
-                    newX = (short)(X + aX * one);
-                    newY = (short)(Y + aY * mone);
+                    newX = (short)(X + aX * signX);
+                    newY = (short)(Y + aY * signY);
                     break;
 
                 case 'L':
-                    one = 1;
-                    mone = 1;
+                    signX = 1;
+                    signY = 1;
 
-                    newX = (short)(X + aX * one);
-                    newY = (short)(Y + aY * mone);
+                    newX = (short)(X + aX * signX);
+                    newY = (short)(Y + aY * signY);
                     break;
 
                 case 'U':
-                    one = 1;
-                    mone = -1;
+                    signX = 1;
+                    signY = -1;
 
-                    newX = (short)(X + aY * one);
-                    newY = (short)(Y + aX * mone);
+                    newX = (short)(X + aY * signX);
+                    newY = (short)(Y + aX * signY);
                     break;
 
                 case 'D':
-                    one = -1;
-                    mone = 1;
+                    signX = -1;
+                    signY = 1;
 
-                    newX = (short)(X + aY * one);
-                    newY = (short)(Y + aX * mone);
+                    newX = (short)(X + aY * signX);
+                    newY = (short)(Y + aX * signY);
                     break;
             }
             return new KeyValuePair<short, short>(newX, newY);
