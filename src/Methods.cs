@@ -1903,8 +1903,8 @@ namespace InSimDotNet.EvlaVex
         /// </summary>
         public static KeyValuePair<short, short> GetNewXY(short X, short Y, int idx, byte h, char action)
         {
-            sbyte signX = 1;
-            sbyte signY = 1;
+            sbyte signX;
+            sbyte signY;
 
             short newX = 0;
             short newY = 0;
